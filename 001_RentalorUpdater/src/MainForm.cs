@@ -388,7 +388,7 @@ namespace Rentalor.Updater
             this.progressLabel.AutoSize = true;
             this.progressLabel.BackColor = System.Drawing.Color.Transparent;
             this.progressLabel.Font = new System.Drawing.Font("Segoe UI Semibold", 18F);
-            this.progressLabel.FontType = FontType.Bold;
+            this.progressLabel.FontType = FontType.Semibold;
             this.progressLabel.ForeColor = System.Drawing.Color.Black;
             this.progressLabel.Location = new System.Drawing.Point(196, 111);
             this.progressLabel.Name = "progressLabel";
@@ -445,7 +445,7 @@ namespace Rentalor.Updater
             this.headerBar.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(63)))), ((int)(((byte)(63)))), ((int)(((byte)(63)))));
             this.headerBar.BottomColor = System.Drawing.Color.FromArgb(((int)(((byte)(102)))), ((int)(((byte)(102)))), ((int)(((byte)(102)))));
             this.headerBar.Dock = DockStyle.Top;
-            this.headerBar.FontType = FontType.Bold;
+            this.headerBar.FontType = FontType.Semibold;
             this.headerBar.Location = new System.Drawing.Point(0, 0);
             this.headerBar.Margin = new Padding(0);
             this.headerBar.Name = "headerBar";

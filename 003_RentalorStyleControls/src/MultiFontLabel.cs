@@ -37,9 +37,13 @@ namespace Rentalor.Style.Controls
         private void UpdateFont()
         {
             // Keeps the size and style of the current font but swaps the family for the provider's
-            // choice, so a family set in the designer is replaced. This raises FontChanged again,
-            // but the rebuilt font equals the one just set.
-            this.Font = new Font(FontProvider.Instance.GetFontName(this.FontType), this.Font.SizeInPoints, this.Font.Style, GraphicsUnit.Point);
+            // choice, so a family set in the designer is replaced. The font is set only when it
+            // differs, as some runtimes raise FontChanged even for an equal font.
+            Font font = new Font(FontProvider.Instance.GetFontName(this.FontType), this.Font.SizeInPoints, this.Font.Style, GraphicsUnit.Point);
+            if (!font.Equals(this.Font))
+            {
+                this.Font = font;
+            }
         }
 
 

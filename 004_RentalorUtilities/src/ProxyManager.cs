@@ -80,11 +80,19 @@ namespace Rentalor.Utilities
             proxy.UseDefaultCredentials = true;
         }
 
+        private static string ConfigFilePath
+        {
+            get
+            {
+                return Path.Combine(
+                    Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
+                    Path.Combine("Rentalor", "proxy.config.xml"));
+            }
+        }
+
         public void WriteToConfigFile()
         {
-            string proxyConfigFilePath = Path.Combine(
-                Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
-                Path.Combine("Rentalor", "proxy.config.xml"));
+            string proxyConfigFilePath = ConfigFilePath;
 
             XmlSerializer serializer = new XmlSerializer(typeof(ProxyManager));
             try
@@ -103,8 +111,18 @@ namespace Rentalor.Utilities
 
         public static ProxyManager FromConfigFile()
         {
-            // This always returns null, so callers fall back to their default proxy.
-            return null;
+            // Without a saved file this returns null, so callers fall back to their default proxy.
+            if (!File.Exists(ConfigFilePath))
+            {
+                return null;
+            }
+
+            XmlSerializer serializer = new XmlSerializer(typeof(ProxyManager));
+            using (var proxyConfigFile = File.OpenRead(ConfigFilePath))
+            {
+                ProxyManager saved = (ProxyManager)serializer.Deserialize(proxyConfigFile);
+                return new ProxyManager(saved.Address, new NetworkCredential(saved.UserName, saved.Password));
+            }
         }
 
         public WebProxy Proxy { get { return proxy; } }

@@ -8,6 +8,15 @@ namespace Rentalor.Utilities
     public static class ServerConnect
     {
         /// <summary>
+        /// The server's address: the environment variable RENTALOR_SERVER_URL, or the vendor's
+        /// server when it is not set.
+        /// </summary>
+        private static string ServerUrl
+        {
+            get { return Environment.GetEnvironmentVariable("RENTALOR_SERVER_URL") ?? "https://rentalor.com"; }
+        }
+
+        /// <summary>
         /// Each read makes a live request that can block for up to the 5 second timeout, so avoid
         /// reading it on the UI thread.
         /// </summary>
@@ -18,7 +27,7 @@ namespace Rentalor.Utilities
                 HttpWebRequest request = null;
                 try
                 {
-                    request = (HttpWebRequest)WebRequest.Create("https://rentalor.com/");
+                    request = (HttpWebRequest)WebRequest.Create(ServerUrl);
                     // Timeout is in milliseconds.
                     request.Timeout = 5000; // timeout after 5 seconds
 
@@ -26,8 +35,7 @@ namespace Rentalor.Utilities
                     ProxyManager proxyConfig = ProxyManager.FromConfigFile();
                     if (proxyConfig != null)
                     {
-                        // Not reached while FromConfigFile returns null, so the default system
-                        // proxy is used.
+                        // Without a saved proxy the default system proxy is used.
                         request.Proxy = proxyConfig.Proxy;
                     }
 
@@ -51,7 +59,7 @@ namespace Rentalor.Utilities
 
         public static void SubmitReport(string filePath, ReportType type)
         {
-            const string baseApiURL = "https://rentalor.com";
+            string baseApiURL = ServerUrl;
             RestClient client = new RestClient(baseApiURL);
             RestRequest request = new RestRequest("api/v2/reports/upload", Method.POST);
             // The enum goes out as its name, "Bug" or "Feedback".
@@ -63,7 +71,7 @@ namespace Rentalor.Utilities
 
         public static UpdateInfo GetLatestUpdate(string updateChannelId = "default")
         {
-            const string baseApiURL = "https://rentalor.com";
+            string baseApiURL = ServerUrl;
             RestClient client = new RestClient(baseApiURL);
             RestRequest request = new RestRequest("api/v2/updates/latest", Method.GET);
             request.AddParameter("channel", updateChannelId);
@@ -103,7 +111,7 @@ namespace Rentalor.Utilities
             if (string.IsNullOrEmpty(key) || string.IsNullOrEmpty(machineId))
                 throw new ArgumentNullException();
 
-            const string baseApiURL = "https://rentalor.com";
+            string baseApiURL = ServerUrl;
             RestClient client = new RestClient(baseApiURL);
             RestRequest request = new RestRequest("api/v2/licenses/{key}/activations/{machineId}", Method.POST);
             request.AddUrlSegment("key", key);
@@ -116,7 +124,7 @@ namespace Rentalor.Utilities
 
         public static IRestResponse<T> GetActivationStatus<T>(string machineId) where T : new()
         {
-            const string baseApiURL = "https://rentalor.com";
+            string baseApiURL = ServerUrl;
             RestClient client = new RestClient(baseApiURL);
             RestRequest request = new RestRequest("api/v2/trial/{machineId}/status", Method.GET);
             request.AddUrlSegment("machineId", machineId);
@@ -127,7 +135,7 @@ namespace Rentalor.Utilities
 
         public static void Deactivate(string machineId)
         {
-            const string baseApiURL = "https://rentalor.com";
+            string baseApiURL = ServerUrl;
             RestClient client = new RestClient(baseApiURL);
             RestRequest request = new RestRequest("api/v2/licenses/activations/{machineId}", Method.DELETE);
             request.AddUrlSegment("machineId", machineId);

@@ -100,7 +100,7 @@ namespace Rentalor.UI.Settings
             // 
             this.multiFontLabel7.AutoSize = true;
             this.multiFontLabel7.Font = new Font("Segoe UI", 9F);
-            this.multiFontLabel7.FontType = FontType.Default;
+            this.multiFontLabel7.FontType = FontType.Regular;
             this.multiFontLabel7.Location = new Point(33, 57);
             this.multiFontLabel7.Name = "multiFontLabel7";
             this.multiFontLabel7.Size = new Size(408, 15);
@@ -133,7 +133,7 @@ namespace Rentalor.UI.Settings
             this.multiFontLabel1.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             this.multiFontLabel1.AutoSize = true;
             this.multiFontLabel1.Font = new Font("Segoe UI", 11.25F, FontStyle.Bold);
-            this.multiFontLabel1.FontType = FontType.Default;
+            this.multiFontLabel1.FontType = FontType.Regular;
             this.multiFontLabel1.Location = new Point(176, 88);
             this.multiFontLabel1.Name = "multiFontLabel1";
             this.multiFontLabel1.Size = new Size(162, 20);
@@ -168,7 +168,7 @@ namespace Rentalor.UI.Settings
             // 
             this.multiFontLabel2.AutoSize = true;
             this.multiFontLabel2.Font = new Font("Segoe UI", 9F);
-            this.multiFontLabel2.FontType = FontType.Default;
+            this.multiFontLabel2.FontType = FontType.Regular;
             this.multiFontLabel2.Location = new Point(8, 9);
             this.multiFontLabel2.Name = "multiFontLabel2";
             this.multiFontLabel2.Size = new Size(418, 30);
@@ -180,7 +180,7 @@ namespace Rentalor.UI.Settings
             this.progPropertiesLabel.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             this.progPropertiesLabel.AutoSize = true;
             this.progPropertiesLabel.Font = new Font("Segoe UI", 9F);
-            this.progPropertiesLabel.FontType = FontType.Default;
+            this.progPropertiesLabel.FontType = FontType.Regular;
             this.progPropertiesLabel.Location = new Point(177, 108);
             this.progPropertiesLabel.Name = "progPropertiesLabel";
             this.progPropertiesLabel.Size = new Size(219, 15);

@@ -35,7 +35,7 @@ namespace Rentalor.UI.Settings {
             // 
             this.multiFontLabel1.AutoSize = true;
             this.multiFontLabel1.Font = new System.Drawing.Font("Segoe UI", 12F);
-            this.multiFontLabel1.FontType = Rentalor.Style.FontType.Normal;
+            this.multiFontLabel1.FontType = Rentalor.Style.FontType.Regular;
             this.multiFontLabel1.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(51)))), ((int)(((byte)(153)))));
             this.multiFontLabel1.Location = new System.Drawing.Point(50, 12);
             this.multiFontLabel1.Name = "multiFontLabel1";
