@@ -14,7 +14,8 @@ namespace Rentalor.Style.Controls
 
         public MultiFontButton()
         {
-            this.Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            this.InitializeComponent();
+
             this.FontChanged += new EventHandler(this.MultiFontButton_FontChanged);
 
             this.fontType = FontType.Regular;
@@ -40,6 +41,16 @@ namespace Rentalor.Style.Controls
             {
                 this.Font = font;
             }
+        }
+
+        private void InitializeComponent()
+        {
+            this.SuspendLayout();
+            // 
+            // MultiFontButton
+            // 
+            this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.ResumeLayout(false);
         }
     }
 }
