@@ -60,12 +60,16 @@ namespace Rentalor.Tests
         }
 
         [Fact]
-        public void WizardNextPageWalksThePagesAndStaysOnTheLast()
+        public void WizardMovesOnlyByNextPageAndStaysOnTheLast()
         {
             WizardControl wizard = new WizardControl();
             wizard.TabPages.Add(new TabPage("one"));
             wizard.TabPages.Add(new TabPage("two"));
+            wizard.CreateControl();
 
+            // A page chosen from outside NextPage, as a tab click chooses it, is refused.
+            wizard.SelectedIndex = 1;
+            Assert.Equal(0, wizard.SelectedIndex);
             wizard.NextPage();
             Assert.Equal(1, wizard.SelectedIndex);
             wizard.NextPage();

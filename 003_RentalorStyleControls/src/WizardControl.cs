@@ -8,6 +8,11 @@ namespace Rentalor.Style.Controls
     public class WizardControl : TabControl
     {
         /// <summary>
+        /// True while NextPage moves the page.
+        /// </summary>
+        private bool movingToNextPage;
+
+        /// <summary>
         /// The form that hosts the wizard, as the designer sets it.
         /// </summary>
         public Form ParentForm { get; set; }
@@ -19,8 +24,19 @@ namespace Rentalor.Style.Controls
         {
             if (this.SelectedIndex < this.TabCount - 1)
             {
+                this.movingToNextPage = true;
                 this.SelectedIndex++;
+                this.movingToNextPage = false;
             }
+        }
+
+        /// <summary>
+        /// Only NextPage moves the wizard; a tab click or a key leaves the page as it is.
+        /// </summary>
+        protected override void OnSelecting(TabControlCancelEventArgs e)
+        {
+            e.Cancel = !this.movingToNextPage;
+            base.OnSelecting(e);
         }
     }
 }
