@@ -107,7 +107,11 @@ namespace Rentalor.Tests
         [Fact]
         public void SavedProxyIsReadBackWithItsCredentials()
         {
-            File.Delete(Path.Combine(Stage.DataFolder, "proxy.config.xml"));
+            if (Directory.Exists(Stage.DataFolder))
+            {
+                Directory.Delete(Stage.DataFolder, true);
+            }
+
             Assert.Null(ProxyManager.FromConfigFile());
 
             new ProxyManager("http://127.0.0.1:3128", new NetworkCredential("user", "secret")).WriteToConfigFile();

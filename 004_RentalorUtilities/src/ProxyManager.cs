@@ -97,8 +97,9 @@ namespace Rentalor.Utilities
             XmlSerializer serializer = new XmlSerializer(typeof(ProxyManager));
             try
             {
-                // FileMode.Create overwrites an existing file; if the Rentalor folder is missing
-                // the exception is swallowed and nothing is written.
+                // FileMode.Create overwrites an existing file; the Rentalor folder is created first
+                // when it is missing.
+                Directory.CreateDirectory(Path.GetDirectoryName(proxyConfigFilePath));
                 using (var tempProxyConfigFile = new FileStream(proxyConfigFilePath, FileMode.Create))
                 {
                     serializer.Serialize(tempProxyConfigFile, this);
