@@ -41,8 +41,8 @@ namespace Rentalor.Tests
             Assert.Equal("Description", report.Element("description").Value);
             Assert.Equal("System.ArgumentException", report.Element("exception").Element("type").Value);
             Assert.Contains("Logged before the report", report.Element("log").Value);
-            // Characters that XML cannot hold are dropped and angle brackets escaped.
-            Assert.Equal("driver &ltcall&gt\n", report.Element("nativeLog").Value);
+            // Characters that XML cannot hold are dropped; the rest stands in the CDATA as it is.
+            Assert.Equal("driver <call>\n", report.Element("nativeLog").Value);
             Assert.NotNull(report.Element("monitor").Element("virtualsize"));
         }
 
@@ -65,7 +65,7 @@ namespace Rentalor.Tests
             string reportFile = Path.Combine(Stage.Root, "submitted.xml");
             File.WriteAllText(reportFile, Report(null).ToString());
 
-            ServerConnect.SubmitReport(reportFile, ReportType.Feedback);
+            Assert.True(ServerConnect.SubmitReport(reportFile, ReportType.Feedback));
 
             Assert.Equal(File.ReadAllText(reportFile), File.ReadAllText(Path.Combine(Stage.Uploads, "Feedback-submitted.xml")));
         }
@@ -94,6 +94,19 @@ namespace Rentalor.Tests
             Assert.False(ServerConnect.IsUpdateAvailable("equal"));
             Stage.UseNoServer();
             Assert.False(ServerConnect.IsUpdateAvailable("default"));
+
+            // Started outside the install folder, there is no Rentalor.exe to compare.
+            Stage.Use(Stage.NewerServer);
+            string installFolder = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = Stage.Root;
+            try
+            {
+                Assert.False(ServerConnect.IsUpdateAvailable("default"));
+            }
+            finally
+            {
+                Environment.CurrentDirectory = installFolder;
+            }
         }
 
         [Fact]
@@ -120,6 +133,7 @@ namespace Rentalor.Tests
             Assert.Equal(new Uri("http://127.0.0.1:3128"), proxy.Proxy.Address);
             Assert.Equal("secret", ((NetworkCredential)proxy.Proxy.Credentials).Password);
             Assert.Equal("user", proxy.UserName);
+            Assert.DoesNotContain("secret", File.ReadAllText(Path.Combine(Stage.DataFolder, "proxy.config.xml")));
         }
 
         [Fact]

@@ -1,13 +1,15 @@
 using System;
 using System.IO;
 using System.Net;
+using System.Security.Cryptography;
+using System.Text;
 using System.Xml.Serialization;
 
 namespace Rentalor.Utilities
 {
     /// <summary>
     /// XmlSerializer writes only public read/write properties, so the config file holds UserName,
-    /// Password and Address but never the WebProxy itself.
+    /// the protected password and Address but never the WebProxy itself.
     /// </summary>
     [Serializable]
     public class ProxyManager
@@ -17,6 +19,24 @@ namespace Rentalor.Utilities
         public string UserName { get; set; }
 
         public string Password { get; set; }
+
+        /// <summary>
+        /// The password as the config file holds it: encrypted for the current user with DPAPI.
+        /// </summary>
+        public string ProtectedPassword
+        {
+            get { return Password == null ? null : Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(Password), null, DataProtectionScope.CurrentUser)); }
+            set { Password = value == null ? null : Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(value), null, DataProtectionScope.CurrentUser)); }
+        }
+
+        /// <summary>
+        /// XmlSerializer writes the password only in its protected form; a plain one in an older
+        /// file is still read.
+        /// </summary>
+        public bool ShouldSerializePassword()
+        {
+            return false;
+        }
 
         public string Address { get; set; }
 

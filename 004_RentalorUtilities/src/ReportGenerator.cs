@@ -147,7 +147,6 @@ namespace Rentalor.Utilities
                     {
                         string logText = IncidentLog.GetNativeLogText();
                         logText = StripInvalidChars(logText);
-                        logText = XmlEscapeString(logText);
                         xw.WriteCData(logText);
                     }
                     catch (Exception e)
@@ -167,7 +166,6 @@ namespace Rentalor.Utilities
                             string setupapiDevLogFile = Path.Combine(Environment.ExpandEnvironmentVariables("%systemroot%"), Path.Combine("inf", "setupapi.dev.log"));
                             string logText = File.ReadAllText(setupapiDevLogFile);
                             logText = StripInvalidChars(logText);
-                            logText = XmlEscapeString(logText);
                             xw.WriteCData(logText);
                             xw.Flush();
                         }
@@ -197,13 +195,6 @@ namespace Rentalor.Utilities
             return stringWriter.ToString();
         }
 
-        private static string XmlEscapeString(string inString)
-        {
-            inString = inString.Replace("<", "&lt");
-            inString = inString.Replace(">", "&gt");
-            return inString;
-        }
-
         private static string StripInvalidChars(string inString)
         {
             if (inString == null)
@@ -218,7 +209,7 @@ namespace Rentalor.Utilities
             {
                 ch = inString[i];
 
-                if ((ch < 0xFD && ch > 0x1F) || ch == '\t' || ch == '\n' || ch == '\r')
+                if ((ch < 0xFFFE && ch > 0x1F) || ch == '\t' || ch == '\n' || ch == '\r')
                 {
                     outString.Append(ch);
                 }

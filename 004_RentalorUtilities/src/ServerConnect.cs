@@ -57,7 +57,10 @@ namespace Rentalor.Utilities
             }
         }
 
-        public static void SubmitReport(string filePath, ReportType type)
+        /// <summary>
+        /// Returns false, and logs why, when the upload fails or the server refuses it.
+        /// </summary>
+        public static bool SubmitReport(string filePath, ReportType type)
         {
             string baseApiURL = ServerUrl;
             RestClient client = new RestClient(baseApiURL);
@@ -65,8 +68,13 @@ namespace Rentalor.Utilities
             // The enum goes out as its name, "Bug" or "Feedback".
             request.AddParameter("reportType", type);
             request.AddFile("reportfile", filePath);
-            // The response is discarded, so a failed upload goes unnoticed by the caller.
-            client.Execute(request);
+            IRestResponse response = client.Execute(request);
+            if (!response.IsSuccessful)
+            {
+                IncidentLog.LogError("Submitting the report failed: " + response.StatusCode + " " + response.ErrorMessage, response.ErrorException);
+                return false;
+            }
+            return true;
         }
 
         public static UpdateInfo GetLatestUpdate(string updateChannelId = "default")
@@ -85,12 +93,13 @@ namespace Rentalor.Utilities
         /// </summary>
         public static bool IsUpdateAvailable(string updateChannelId = null)
         {
-            // assembly version
-            Version assemblyVersion = System.Reflection.AssemblyName.GetAssemblyName("Rentalor.exe").Version;
-
-            // update version
             try
             {
+                // assembly version; a Rentalor.exe missing from the working folder lands in the
+                // catch below.
+                Version assemblyVersion = System.Reflection.AssemblyName.GetAssemblyName("Rentalor.exe").Version;
+
+                // update version
                 UpdateInfo newUpdate = GetLatestUpdate(updateChannelId);
                 // A null Data or a malformed version string throws here and is reported as no
                 // update.
