@@ -108,6 +108,11 @@ namespace Rentalor.Tests
             mouse.StopCursorPainting();
 
             Assert.StartsWith("GetMouseInfo(2)\nSetMouseCursorWindow(2, ", this.NewNativeCalls);
+
+            // Painting starts again on the same mouse after it was stopped.
+            mouse.StartCursorPainting();
+            Assert.Contains(Application.OpenForms.Cast<Form>(), form => form is CursorForm && form.Visible);
+            mouse.StopCursorPainting();
         }
 
         [Fact]

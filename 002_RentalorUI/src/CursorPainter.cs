@@ -37,8 +37,8 @@ namespace Rentalor.UI {
                 if (value) {
                     this.cursorForm.Hide();
                 } else {
-                    // Only StartPainting sets canShowCursor, so unhiding before painting has
-                    // started keeps the form hidden.
+                    // Only StartPainting lets the form show, so unhiding before painting has
+                    // started, or after it has stopped, keeps the form hidden.
                     if (this.canShowCursor) {
                         this.cursorForm.Show();
                     }
@@ -104,9 +104,14 @@ namespace Rentalor.UI {
             }
         }
 
+        /// <summary>
+        /// Hides the form rather than closing it, so that StartPainting can show it again; Dispose
+        /// releases it.
+        /// </summary>
         public void StopPainting() {
             this.timer.Stop();
-            this.cursorForm.Close();
+            this.canShowCursor = false;
+            this.cursorForm.Hide();
         }
 
         private void DrawCallback() {
@@ -148,9 +153,15 @@ namespace Rentalor.UI {
                     }
                 }
             } catch (Exception e) {
-                // After logging, painting stops instead of failing again on the next tick.
+                // A tick that was under way when the painter was disposed has nothing left to stop.
+                if (this.timer == null) {
+                    return;
+                }
+
+                // After logging, painting stops instead of failing again on the next tick. This
+                // runs on a pool thread, so the form is stopped on its own thread.
                 IncidentLog.LogError("Cursor drawing error: " + e.Message, e);
-                this.StopPainting();
+                this.cursorForm.Invoke((Action)this.StopPainting);
             }
         }
 
