@@ -184,7 +184,10 @@ namespace Rentalor.Updater
                         "Checking for updates failed",
                         "Please make sure that you are connected to the internet and that Rentalor is not blocked by a firewall.\n",
                         null);
-                    // On error the form stays on the checking page.
+                    // Nothing is left to do on the checking page, so the updater closes as it
+                    // does when there is no update.
+                    this.Close();
+
                     break;
             }
         }
