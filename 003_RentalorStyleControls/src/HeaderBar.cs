@@ -70,8 +70,10 @@ namespace Rentalor.Style.Controls
             {
                 // The gradient runs top to bottom across the whole client area and paints over the
                 // BackColor.
-                LinearGradientBrush g = new LinearGradientBrush(this.ClientRectangle, TopColor, BottomColor, LinearGradientMode.Vertical);
-                e.Graphics.FillRectangle(g, this.ClientRectangle);
+                using (LinearGradientBrush g = new LinearGradientBrush(this.ClientRectangle, TopColor, BottomColor, LinearGradientMode.Vertical))
+                {
+                    e.Graphics.FillRectangle(g, this.ClientRectangle);
+                }
             }
         }
     }

@@ -16,8 +16,9 @@ namespace Rentalor.Style.Controls
         {
             Graphics g = e.Graphics;
 
-            Pen p = new Pen(this.ForeColor);
-            
+            using (Pen p = new Pen(this.ForeColor))
+            {
+            }
         }
     }
 }

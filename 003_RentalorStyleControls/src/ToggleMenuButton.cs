@@ -99,10 +99,16 @@ namespace Rentalor.Style.Controls
         {
             base.OnPaint(e);
             // When hovered, the SelectionColor fill below covers this one entirely.
-            e.Graphics.FillRectangle(new SolidBrush(this.BackColor), this.ClientRectangle);
+            using (SolidBrush back = new SolidBrush(this.BackColor))
+            {
+                e.Graphics.FillRectangle(back, this.ClientRectangle);
+            }
             if (IsMouseOver)
             {
-                e.Graphics.FillRectangle(new SolidBrush(SelectionColor), this.ClientRectangle);
+                using (SolidBrush selection = new SolidBrush(SelectionColor))
+                {
+                    e.Graphics.FillRectangle(selection, this.ClientRectangle);
+                }
             }
             if (IsBottomArrow)
             {
@@ -110,7 +116,10 @@ namespace Rentalor.Style.Controls
                 {
                     e.Graphics.SmoothingMode = SmoothingMode.HighQuality;
                     // The selection mark is a 5-pixel bar along the bottom edge.
-                    e.Graphics.FillRectangle(new SolidBrush(SelectionColor), 0, this.Height - 5, this.Width, 5);
+                    using (SolidBrush selection = new SolidBrush(SelectionColor))
+                    {
+                        e.Graphics.FillRectangle(selection, 0, this.Height - 5, this.Width, 5);
+                    }
                 }
             }
             else
@@ -121,11 +130,14 @@ namespace Rentalor.Style.Controls
                     // A left-pointing triangle on the right edge, vertically centred. With width
                     // 249, height 94 and the defaults 15 and 30, the points are (249,32), (234,47)
                     // and (249,62).
-                    e.Graphics.FillPolygon(new SolidBrush(ArrowBackColor), new Point[] { 
-                        new Point(this.Width, (this.Height - ArrowHeight) / 2),
-                        new Point(this.Width - ArrowWidth, this.Height / 2),
-                        new Point(this.Width, (this.Height + ArrowHeight) / 2)
-                    });
+                    using (SolidBrush arrow = new SolidBrush(ArrowBackColor))
+                    {
+                        e.Graphics.FillPolygon(arrow, new Point[] { 
+                            new Point(this.Width, (this.Height - ArrowHeight) / 2),
+                            new Point(this.Width - ArrowWidth, this.Height / 2),
+                            new Point(this.Width, (this.Height + ArrowHeight) / 2)
+                        });
+                    }
                 }
             }
             // The label is repositioned on every paint, so changes to size, padding or the

@@ -51,9 +51,10 @@ namespace Rentalor.Style
         private bool IsFontInstalled(string fontName) {
             // GDI+ substitutes another family for a name that is not installed, so a mismatched
             // Name means the font is missing.
-            Font testFont = new Font(fontName, 12);
-
-            return testFont.Name == fontName;
+            using (Font testFont = new Font(fontName, 12))
+            {
+                return testFont.Name == fontName;
+            }
         }
     }
 
