@@ -21,23 +21,23 @@ namespace Rentalor.Updater
 
         private System.ComponentModel.IContainer components;
         private HeaderBar headerBar;
-        private WizardControl wizardControl1;
+        private WizardControl wizardControl;
         private TabPage checkingUpdatesPage;
-        private ProgressBar progressBar1;
+        private ProgressBar checkingProgressBar;
         private MultiFontLabel multiFontLabel1;
         private TabPage introPage;
         private TabPage installingPage;
         internal CommandLink startUpdateLink;
         private MultiFontLabel multiFontLabel2;
-        private ProgressBar progressBar2;
+        private ProgressBar installProgressBar;
         private Button cancelButton;
         private MultiFontLabel progressLabel;
         private TabPage cancelledPage;
-        private Button button1;
+        private Button closeButton;
         private MultiFontLabel multiFontLabel3;
         private MultiFontLabel downloadProgressLabel;
         private PictureBox pictureBox1;
-        private HyperlinkLabel hyperlinkLabel1;
+        private HyperlinkLabel changelogLink;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="MainForm" /> class.
@@ -63,10 +63,10 @@ namespace Rentalor.Updater
         /// <summary>
         /// Updates the UI to show the download progress.
         /// </summary>
-        /// <param name="bytesReceveived">The amount of bytes received.</param>
+        /// <param name="bytesReceived">The amount of bytes received.</param>
         /// <param name="totalBytesToReceive">The total amount of bytes to receive.</param>
         /// <param name="progressPercentage">The total progress in percentage.</param>
-        public void UpdateDownloadProgress(long bytesReceveived, long totalBytesToReceive, int progressPercentage)
+        public void UpdateDownloadProgress(long bytesReceived, long totalBytesToReceive, int progressPercentage)
         {
             if (!this.downloadProgressLabel.Visible)
             {
@@ -76,7 +76,7 @@ namespace Rentalor.Updater
             // Sizes are shown in whole kilobytes by integer division, e.g. 1536000 of 3072000
             // bytes at 50 reads "1500 / 3000kB (50%)".
             this.downloadProgressLabel.Text = string.Concat(
-                bytesReceveived / 1024,
+                bytesReceived / 1024,
                 " / ", 
                 totalBytesToReceive / 1024, 
                 "kB (",
@@ -93,7 +93,7 @@ namespace Rentalor.Updater
         {
             // The page is advanced before installation starts so progress reports land on the
             // installing page.
-            this.wizardControl1.NextPage();
+            this.wizardControl.NextPage();
             this.updateController.InstallUpdateAsync();
         }
 
@@ -102,12 +102,12 @@ namespace Rentalor.Updater
             this.updateController.CancelInstallation();
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void closeButton_Click(object sender, EventArgs e)
         {
             this.Close();
         }
 
-        private void hyperlinkLabel1_Click(object sender, EventArgs e)
+        private void changelogLink_Click(object sender, EventArgs e)
         {
             // Any failure to open the browser is swallowed so the updater keeps running.
             try
@@ -129,7 +129,7 @@ namespace Rentalor.Updater
             // a finished install closes the form directly.
             if (cancelled)
             {
-                this.wizardControl1.NextPage();
+                this.wizardControl.NextPage();
                 return;
             }
 
@@ -145,7 +145,7 @@ namespace Rentalor.Updater
         {
             // ProgressBar.Value throws if the percentage falls outside the bar's Minimum..Maximum,
             // here 0..100.
-            this.progressBar2.Value = progressPercentage;
+            this.installProgressBar.Value = progressPercentage;
             this.progressLabel.Text = stepDescription;
         }
 
@@ -175,7 +175,7 @@ namespace Rentalor.Updater
                     this.headerBar.Text = string.Format("Updating from {0} to {1}", currentVersion, updateInfo.Version);
                     // Moves from the checking page to the intro page; the wizard relies on the
                     // page order set in InitializeComponent.
-                    this.wizardControl1.NextPage();
+                    this.wizardControl.NextPage();
 
                     break;
 
@@ -215,25 +215,25 @@ namespace Rentalor.Updater
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MainForm));
-            this.wizardControl1 = new WizardControl();
+            this.wizardControl = new WizardControl();
             this.checkingUpdatesPage = new TabPage();
-            this.progressBar1 = new ProgressBar();
+            this.checkingProgressBar = new ProgressBar();
             this.multiFontLabel1 = new MultiFontLabel();
             this.introPage = new TabPage();
-            this.hyperlinkLabel1 = new HyperlinkLabel();
+            this.changelogLink = new HyperlinkLabel();
             this.startUpdateLink = new CommandLink();
             this.multiFontLabel2 = new MultiFontLabel();
             this.installingPage = new TabPage();
             this.downloadProgressLabel = new MultiFontLabel();
-            this.progressBar2 = new ProgressBar();
+            this.installProgressBar = new ProgressBar();
             this.cancelButton = new Button();
             this.progressLabel = new MultiFontLabel();
             this.cancelledPage = new TabPage();
             this.pictureBox1 = new PictureBox();
-            this.button1 = new Button();
+            this.closeButton = new Button();
             this.multiFontLabel3 = new MultiFontLabel();
             this.headerBar = new HeaderBar();
-            this.wizardControl1.SuspendLayout();
+            this.wizardControl.SuspendLayout();
             this.checkingUpdatesPage.SuspendLayout();
             this.introPage.SuspendLayout();
             this.installingPage.SuspendLayout();
@@ -241,24 +241,24 @@ namespace Rentalor.Updater
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
             this.SuspendLayout();
             // 
-            // wizardControl1
+            // wizardControl
             // 
-            this.wizardControl1.Alignment = TabAlignment.Bottom;
-            this.wizardControl1.Controls.Add(this.checkingUpdatesPage);
-            this.wizardControl1.Controls.Add(this.introPage);
-            this.wizardControl1.Controls.Add(this.installingPage);
-            this.wizardControl1.Controls.Add(this.cancelledPage);
-            this.wizardControl1.Dock = DockStyle.Fill;
-            this.wizardControl1.Location = new System.Drawing.Point(0, 48);
-            this.wizardControl1.Name = "wizardControl1";
-            this.wizardControl1.ParentForm = null;
-            this.wizardControl1.SelectedIndex = 0;
-            this.wizardControl1.Size = new System.Drawing.Size(705, 371);
-            this.wizardControl1.TabIndex = 0;
+            this.wizardControl.Alignment = TabAlignment.Bottom;
+            this.wizardControl.Controls.Add(this.checkingUpdatesPage);
+            this.wizardControl.Controls.Add(this.introPage);
+            this.wizardControl.Controls.Add(this.installingPage);
+            this.wizardControl.Controls.Add(this.cancelledPage);
+            this.wizardControl.Dock = DockStyle.Fill;
+            this.wizardControl.Location = new System.Drawing.Point(0, 48);
+            this.wizardControl.Name = "wizardControl";
+            this.wizardControl.ParentForm = null;
+            this.wizardControl.SelectedIndex = 0;
+            this.wizardControl.Size = new System.Drawing.Size(705, 371);
+            this.wizardControl.TabIndex = 0;
             // 
             // checkingUpdatesPage
             // 
-            this.checkingUpdatesPage.Controls.Add(this.progressBar1);
+            this.checkingUpdatesPage.Controls.Add(this.checkingProgressBar);
             this.checkingUpdatesPage.Controls.Add(this.multiFontLabel1);
             this.checkingUpdatesPage.Location = new System.Drawing.Point(4, 4);
             this.checkingUpdatesPage.Name = "checkingUpdatesPage";
@@ -268,13 +268,13 @@ namespace Rentalor.Updater
             this.checkingUpdatesPage.Text = "Checking for updates";
             this.checkingUpdatesPage.UseVisualStyleBackColor = true;
             // 
-            // progressBar1
+            // checkingProgressBar
             // 
-            this.progressBar1.Location = new System.Drawing.Point(235, 153);
-            this.progressBar1.Name = "progressBar1";
-            this.progressBar1.Size = new System.Drawing.Size(234, 23);
-            this.progressBar1.Style = ProgressBarStyle.Marquee;
-            this.progressBar1.TabIndex = 1;
+            this.checkingProgressBar.Location = new System.Drawing.Point(235, 153);
+            this.checkingProgressBar.Name = "checkingProgressBar";
+            this.checkingProgressBar.Size = new System.Drawing.Size(234, 23);
+            this.checkingProgressBar.Style = ProgressBarStyle.Marquee;
+            this.checkingProgressBar.TabIndex = 1;
             // 
             // multiFontLabel1
             // 
@@ -289,7 +289,7 @@ namespace Rentalor.Updater
             // 
             // introPage
             // 
-            this.introPage.Controls.Add(this.hyperlinkLabel1);
+            this.introPage.Controls.Add(this.changelogLink);
             this.introPage.Controls.Add(this.startUpdateLink);
             this.introPage.Controls.Add(this.multiFontLabel2);
             this.introPage.Location = new System.Drawing.Point(4, 4);
@@ -300,20 +300,20 @@ namespace Rentalor.Updater
             this.introPage.Text = "Intro";
             this.introPage.UseVisualStyleBackColor = true;
             // 
-            // hyperlinkLabel1
+            // changelogLink
             // 
-            this.hyperlinkLabel1.Anchor = AnchorStyles.Left;
-            this.hyperlinkLabel1.AutoSize = true;
-            this.hyperlinkLabel1.Cursor = Cursors.Hand;
-            this.hyperlinkLabel1.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Underline);
-            this.hyperlinkLabel1.FontType = FontType.Light;
-            this.hyperlinkLabel1.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(102)))), ((int)(((byte)(204)))));
-            this.hyperlinkLabel1.Location = new System.Drawing.Point(6, 319);
-            this.hyperlinkLabel1.Name = "hyperlinkLabel1";
-            this.hyperlinkLabel1.Size = new System.Drawing.Size(91, 15);
-            this.hyperlinkLabel1.TabIndex = 2;
-            this.hyperlinkLabel1.Text = "View changelog";
-            this.hyperlinkLabel1.Click += new EventHandler(this.hyperlinkLabel1_Click);
+            this.changelogLink.Anchor = AnchorStyles.Left;
+            this.changelogLink.AutoSize = true;
+            this.changelogLink.Cursor = Cursors.Hand;
+            this.changelogLink.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Underline);
+            this.changelogLink.FontType = FontType.Light;
+            this.changelogLink.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(102)))), ((int)(((byte)(204)))));
+            this.changelogLink.Location = new System.Drawing.Point(6, 319);
+            this.changelogLink.Name = "changelogLink";
+            this.changelogLink.Size = new System.Drawing.Size(91, 15);
+            this.changelogLink.TabIndex = 2;
+            this.changelogLink.Text = "View changelog";
+            this.changelogLink.Click += new EventHandler(this.changelogLink_Click);
             // 
             // startUpdateLink
             // 
@@ -345,7 +345,7 @@ namespace Rentalor.Updater
             // installingPage
             // 
             this.installingPage.Controls.Add(this.downloadProgressLabel);
-            this.installingPage.Controls.Add(this.progressBar2);
+            this.installingPage.Controls.Add(this.installProgressBar);
             this.installingPage.Controls.Add(this.cancelButton);
             this.installingPage.Controls.Add(this.progressLabel);
             this.installingPage.Location = new System.Drawing.Point(4, 4);
@@ -367,12 +367,12 @@ namespace Rentalor.Updater
             this.downloadProgressLabel.TabIndex = 16;
             this.downloadProgressLabel.Text = "download progress";
             // 
-            // progressBar2
+            // installProgressBar
             // 
-            this.progressBar2.Location = new System.Drawing.Point(202, 164);
-            this.progressBar2.Name = "progressBar2";
-            this.progressBar2.Size = new System.Drawing.Size(301, 23);
-            this.progressBar2.TabIndex = 15;
+            this.installProgressBar.Location = new System.Drawing.Point(202, 164);
+            this.installProgressBar.Name = "installProgressBar";
+            this.installProgressBar.Size = new System.Drawing.Size(301, 23);
+            this.installProgressBar.TabIndex = 15;
             // 
             // cancelButton
             // 
@@ -402,7 +402,7 @@ namespace Rentalor.Updater
             // cancelledPage
             // 
             this.cancelledPage.Controls.Add(this.pictureBox1);
-            this.cancelledPage.Controls.Add(this.button1);
+            this.cancelledPage.Controls.Add(this.closeButton);
             this.cancelledPage.Controls.Add(this.multiFontLabel3);
             this.cancelledPage.Location = new System.Drawing.Point(4, 4);
             this.cancelledPage.Name = "cancelledPage";
@@ -422,15 +422,15 @@ namespace Rentalor.Updater
             this.pictureBox1.TabIndex = 2;
             this.pictureBox1.TabStop = false;
             // 
-            // button1
+            // closeButton
             // 
-            this.button1.Location = new System.Drawing.Point(315, 207);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(75, 23);
-            this.button1.TabIndex = 1;
-            this.button1.Text = "Close";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new EventHandler(this.button1_Click);
+            this.closeButton.Location = new System.Drawing.Point(315, 207);
+            this.closeButton.Name = "closeButton";
+            this.closeButton.Size = new System.Drawing.Size(75, 23);
+            this.closeButton.TabIndex = 1;
+            this.closeButton.Text = "Close";
+            this.closeButton.UseVisualStyleBackColor = true;
+            this.closeButton.Click += new EventHandler(this.closeButton_Click);
             // 
             // multiFontLabel3
             // 
@@ -464,7 +464,7 @@ namespace Rentalor.Updater
             this.AutoScaleMode = AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.White;
             this.ClientSize = new System.Drawing.Size(705, 419);
-            this.Controls.Add(this.wizardControl1);
+            this.Controls.Add(this.wizardControl);
             this.Controls.Add(this.headerBar);
             this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.FormBorderStyle = FormBorderStyle.FixedSingle;
@@ -473,7 +473,7 @@ namespace Rentalor.Updater
             this.Name = "MainForm";
             this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "Rentalor Updater";
-            this.wizardControl1.ResumeLayout(false);
+            this.wizardControl.ResumeLayout(false);
             this.checkingUpdatesPage.ResumeLayout(false);
             this.checkingUpdatesPage.PerformLayout();
             this.introPage.ResumeLayout(false);

@@ -11,7 +11,7 @@ namespace Rentalor.Updater
     /// </summary>
     internal class UpdateChecker : IDisposable
     {
-        private BackgroundWorker updateChecker;
+        private BackgroundWorker checkWorker;
 
         /// <summary>
         /// Occurs when the update check has completed.
@@ -23,13 +23,13 @@ namespace Rentalor.Updater
         /// </summary>
         public UpdateChecker()
         {
-            this.updateChecker = new BackgroundWorker();
+            this.checkWorker = new BackgroundWorker();
 
             // RunWorkerCompleted is raised on the thread that started the worker when it has a
             // synchronization context, which here is the UI thread, so handlers may touch
             // controls.
-            this.updateChecker.RunWorkerCompleted += this.updateChecker_RunWorkerCompleted;
-            this.updateChecker.DoWork += this.updateChecker_DoWork;
+            this.checkWorker.RunWorkerCompleted += this.checkWorker_RunWorkerCompleted;
+            this.checkWorker.DoWork += this.checkWorker_DoWork;
         }
 
         /// <summary>
@@ -48,10 +48,10 @@ namespace Rentalor.Updater
         public void CheckForUpdateAsync()
         {
             // Throws InvalidOperationException if a check is already running.
-            this.updateChecker.RunWorkerAsync();
+            this.checkWorker.RunWorkerAsync();
         }
 
-        private void updateChecker_DoWork(object sender, DoWorkEventArgs e)
+        private void checkWorker_DoWork(object sender, DoWorkEventArgs e)
         {
             try
             {
@@ -75,7 +75,7 @@ namespace Rentalor.Updater
             }
         }
 
-        private void updateChecker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        private void checkWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             // DoWork never lets an exception out, so Result is always set and the cast does not
             // fail.
@@ -96,9 +96,9 @@ namespace Rentalor.Updater
 
         public void Dispose()
         {
-            if (this.updateChecker != null)
+            if (this.checkWorker != null)
             {
-                this.updateChecker.Dispose();
+                this.checkWorker.Dispose();
             }
         }
 

@@ -32,7 +32,7 @@ namespace Rentalor.Updater
             this.updateInstaller = new UpdateInstaller();
             this.updateInstaller.DownloadProgressChanged += this.updateInstaller_DownloadProgressChanged;
             this.updateInstaller.DownloadCompleted += this.updateInstaller_DownloadCompleted;
-            this.updateInstaller.InstallationProgressChanged += this.updateInstaller_ProgressChanged;
+            this.updateInstaller.InstallationProgressChanged += this.updateInstaller_InstallationProgressChanged;
             this.updateInstaller.InstallationCompleted += this.updateInstaller_InstallationCompleted;
         }
 
@@ -57,7 +57,7 @@ namespace Rentalor.Updater
         /// </summary>
         /// <param name="sender">The sender.</param>
         /// <param name="e">The progress changed event arguments.</param>
-        private void updateInstaller_ProgressChanged(object sender, ProgressChangedEventArgs e)
+        private void updateInstaller_InstallationProgressChanged(object sender, ProgressChangedEventArgs e)
         {
             // Every installer progress report must carry a non-null UserState step description, or
             // this throws.

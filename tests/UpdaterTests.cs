@@ -127,7 +127,7 @@ namespace Rentalor.Tests
         {
             using (MainForm form = new MainForm())
             {
-                TabControl wizard = (TabControl)form.Controls.Find("wizardControl1", false)[0];
+                TabControl wizard = (TabControl)form.Controls.Find("wizardControl", false)[0];
 
                 form.UpdateCheckCompleted(UpdateCheckResult.UpdateAvailable, new UpdateInfo() { Version = "2.0.0.0" });
                 Assert.Equal("Updating from 1.0.0.0 to 2.0.0.0", form.Controls.Find("headerBar", false)[0].Text);
@@ -137,7 +137,7 @@ namespace Rentalor.Tests
                 Assert.Equal("1500 / 3000kB (50%)", form.Controls.Find("downloadProgressLabel", true)[0].Text);
 
                 form.InstallerProgressChanged(40, "Installing update...");
-                Assert.Equal(40, ((ProgressBar)form.Controls.Find("progressBar2", true)[0]).Value);
+                Assert.Equal(40, ((ProgressBar)form.Controls.Find("installProgressBar", true)[0]).Value);
                 Assert.Equal("Installing update...", form.Controls.Find("progressLabel", true)[0].Text);
 
                 wizard.SelectedIndex = 2;
