@@ -135,8 +135,8 @@ namespace Rentalor.Tests
             using (SelectProgramDialog dialog = new SelectProgramDialog())
             {
                 dialog.Show();
-                ListBox list = (ListBox)dialog.Controls.Find("listBox1", false)[0];
-                ((Button)dialog.Controls.Find("multiFontButton3", false)[0]).PerformClick();
+                ListBox list = (ListBox)dialog.Controls.Find("processListBox", false)[0];
+                ((Button)dialog.Controls.Find("refreshButton", false)[0]).PerformClick();
 
                 Assert.Equal(Process.GetProcesses().Count(p => p.MainWindowHandle != IntPtr.Zero), list.Items.Count);
                 Assert.Equal("select a program from the list on the left", dialog.Controls.Find("progPropertiesLabel", false)[0].Text);

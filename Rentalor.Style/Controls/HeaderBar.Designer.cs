@@ -28,28 +28,28 @@ namespace Rentalor.Style.Controls
         /// </summary>
         private void InitializeComponent()
         {
-            this.label1 = new Rentalor.Style.Controls.MultiFontLabel();
+            this.textLabel = new Rentalor.Style.Controls.MultiFontLabel();
             this.SuspendLayout();
             // 
-            // label1
+            // textLabel
             // 
-            this.label1.AutoSize = true;
-            this.label1.BackColor = System.Drawing.Color.Transparent;
-            this.label1.Font = new System.Drawing.Font("Segoe UI Semibold", 18F);
-            this.label1.FontType = Rentalor.Style.FontType.Semibold;
-            this.label1.ForeColor = System.Drawing.Color.White;
-            this.label1.Location = new System.Drawing.Point(4, 4);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(188, 32);
-            this.label1.TabIndex = 0;
-            this.label1.Text = "multiFontLabel1";
+            this.textLabel.AutoSize = true;
+            this.textLabel.BackColor = System.Drawing.Color.Transparent;
+            this.textLabel.Font = new System.Drawing.Font("Segoe UI Semibold", 18F);
+            this.textLabel.FontType = Rentalor.Style.FontType.Semibold;
+            this.textLabel.ForeColor = System.Drawing.Color.White;
+            this.textLabel.Location = new System.Drawing.Point(4, 4);
+            this.textLabel.Name = "textLabel";
+            this.textLabel.Size = new System.Drawing.Size(188, 32);
+            this.textLabel.TabIndex = 0;
+            this.textLabel.Text = "multiFontLabel1";
             // 
             // HeaderBar
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(68)))), ((int)(((byte)(68)))), ((int)(((byte)(68)))));
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.textLabel);
             this.Name = "HeaderBar";
             this.Size = new System.Drawing.Size(335, 81);
             this.Paint += new System.Windows.Forms.PaintEventHandler(this.HeaderBar_Paint);
@@ -60,7 +60,7 @@ namespace Rentalor.Style.Controls
 
         #endregion
 
-        private MultiFontLabel label1;
+        private MultiFontLabel textLabel;
 
     }
 }

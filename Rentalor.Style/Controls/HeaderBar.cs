@@ -30,23 +30,23 @@ namespace Rentalor.Style.Controls
             get { return base.Text; }
             // The child label is what draws the text, so the value is copied there as well as to
             // the base.
-            set { label1.Text = value; base.Text = value; }
+            set { textLabel.Text = value; base.Text = value; }
         }
         public override Color ForeColor
         {
-            get { return label1.ForeColor; }
-            set { base.ForeColor = value; label1.ForeColor = value; }
+            get { return textLabel.ForeColor; }
+            set { base.ForeColor = value; textLabel.ForeColor = value; }
         }
         public bool UseGradient { get; set; }
         public override Font Font
         {
-            get { return label1.Font; }
-            set { label1.Font = value; base.Font = value; }
+            get { return textLabel.Font; }
+            set { textLabel.Font = value; base.Font = value; }
         }
         public FontType FontType
         {
-            get { return label1.FontType; }
-            set { label1.FontType = value; }
+            get { return textLabel.FontType; }
+            set { textLabel.FontType = value; }
         }
         public Color TopColor { get; set; }
         public Color BottomColor { get; set; }
@@ -57,14 +57,14 @@ namespace Rentalor.Style.Controls
         /// </summary>
         private void HeaderBar_SizeChanged(object sender, EventArgs e)
         {
-            label1.Location = new Point(this.Padding.Left, (ClientRectangle.Height - label1.Height) / 2);
+            textLabel.Location = new Point(this.Padding.Left, (ClientRectangle.Height - textLabel.Height) / 2);
         }
 
         private void HeaderBar_Paint(object sender, PaintEventArgs e)
         {
             // This is repeated on paint so the label is recentred when only its own height
             // changed, such as after a font change, which raises no SizeChanged on the bar.
-            label1.Location = new Point(this.Padding.Left, (ClientRectangle.Height - label1.Height) / 2);
+            textLabel.Location = new Point(this.Padding.Left, (ClientRectangle.Height - textLabel.Height) / 2);
 
             if (UseGradient)
             {

@@ -28,26 +28,26 @@ namespace Rentalor.Style.Controls
         /// </summary>
         private void InitializeComponent()
         {
-            this.multiFontLabel1 = new Rentalor.Style.Controls.MultiFontLabel();
+            this.textLabel = new Rentalor.Style.Controls.MultiFontLabel();
             this.SuspendLayout();
             // 
-            // multiFontLabel1
+            // textLabel
             // 
-            this.multiFontLabel1.AutoSize = true;
-            this.multiFontLabel1.BackColor = System.Drawing.Color.Transparent;
-            this.multiFontLabel1.Font = new System.Drawing.Font("Segoe UI", 21.75F);
-            this.multiFontLabel1.FontType = Rentalor.Style.FontType.Regular;
-            this.multiFontLabel1.Location = new System.Drawing.Point(4, 4);
-            this.multiFontLabel1.Name = "multiFontLabel1";
-            this.multiFontLabel1.Size = new System.Drawing.Size(223, 40);
-            this.multiFontLabel1.TabIndex = 0;
-            this.multiFontLabel1.Text = "multiFontLabel1";
+            this.textLabel.AutoSize = true;
+            this.textLabel.BackColor = System.Drawing.Color.Transparent;
+            this.textLabel.Font = new System.Drawing.Font("Segoe UI", 21.75F);
+            this.textLabel.FontType = Rentalor.Style.FontType.Regular;
+            this.textLabel.Location = new System.Drawing.Point(4, 4);
+            this.textLabel.Name = "textLabel";
+            this.textLabel.Size = new System.Drawing.Size(223, 40);
+            this.textLabel.TabIndex = 0;
+            this.textLabel.Text = "multiFontLabel1";
             // 
             // ToggleMenuButton
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Controls.Add(this.multiFontLabel1);
+            this.Controls.Add(this.textLabel);
             this.Cursor = System.Windows.Forms.Cursors.Hand;
             this.Name = "ToggleMenuButton";
             this.Size = new System.Drawing.Size(249, 94);
@@ -58,7 +58,7 @@ namespace Rentalor.Style.Controls
 
         #endregion
 
-        private MultiFontLabel multiFontLabel1;
+        private MultiFontLabel textLabel;
 
     }
 }

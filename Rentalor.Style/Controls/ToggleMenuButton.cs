@@ -30,19 +30,19 @@ namespace Rentalor.Style.Controls
 
             // The label covers much of the control and takes its own mouse events, so its click
             // and hover are forwarded here.
-            this.Click += new EventHandler(SideMenuItem_Click);
-            multiFontLabel1.Click += new EventHandler(multiFontLabel1_Click);
+            this.Click += new EventHandler(ToggleMenuButton_Click);
+            textLabel.Click += new EventHandler(textLabel_Click);
             // Moving from the control onto the label raises MouseLeave and then MouseEnter, so
             // hover still ends up true.
             this.MouseEnter += new EventHandler(ToggleMenuButton_MouseEnter);
-            multiFontLabel1.MouseEnter += new EventHandler(ToggleMenuButton_MouseEnter);
+            textLabel.MouseEnter += new EventHandler(ToggleMenuButton_MouseEnter);
             this.MouseLeave += new EventHandler(ToggleMenuButton_MouseLeave);
-            multiFontLabel1.MouseLeave += new EventHandler(ToggleMenuButton_MouseLeave);
+            textLabel.MouseLeave += new EventHandler(ToggleMenuButton_MouseLeave);
         }
 
-        private void multiFontLabel1_Click(object sender, EventArgs e)
+        private void textLabel_Click(object sender, EventArgs e)
         {
-            // This raises this control's Click, which runs SideMenuItem_Click and toggles the
+            // This raises this control's Click, which runs ToggleMenuButton_Click and toggles the
             // selection.
             OnClick(e);
         }
@@ -65,18 +65,18 @@ namespace Rentalor.Style.Controls
         [Browsable(true),EditorBrowsable(EditorBrowsableState.Always),DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
         public override string Text
         {
-            get { return multiFontLabel1.Text; }
-            set { multiFontLabel1.Text = value; }
+            get { return textLabel.Text; }
+            set { textLabel.Text = value; }
         }
         public override Font Font
         {
-            get { return multiFontLabel1.Font; }
-            set { base.Font = value; multiFontLabel1.Font = value; }
+            get { return textLabel.Font; }
+            set { base.Font = value; textLabel.Font = value; }
         }
         public override Color ForeColor
         {
             get { return base.ForeColor; }
-            set { base.ForeColor = value; multiFontLabel1.ForeColor = value; }
+            set { base.ForeColor = value; textLabel.ForeColor = value; }
         }
 
         private bool isSelected = false;
@@ -148,7 +148,7 @@ namespace Rentalor.Style.Controls
         {
             if (CenterTextHorizontally && CenterTextVertically)
             {
-                multiFontLabel1.Location = new Point((this.Width - multiFontLabel1.Width) / 2, (this.Height - multiFontLabel1.Height) / 2);
+                textLabel.Location = new Point((this.Width - textLabel.Width) / 2, (this.Height - textLabel.Height) / 2);
             }
             else if (CenterTextVertically)
             {
@@ -157,24 +157,24 @@ namespace Rentalor.Style.Controls
                     // This subtracts ArrowHeight from the label height before centring. For
                     // example, a height of 94, a label height of 40 and an ArrowHeight of 30 give
                     // y = 42.
-                    multiFontLabel1.Location = new Point(this.Padding.Left, (this.Height - (multiFontLabel1.Height - ArrowHeight)) / 2);
+                    textLabel.Location = new Point(this.Padding.Left, (this.Height - (textLabel.Height - ArrowHeight)) / 2);
                 }
                 else
                 {
-                    multiFontLabel1.Location = new Point(this.Padding.Left, (this.Height - multiFontLabel1.Height) / 2);
+                    textLabel.Location = new Point(this.Padding.Left, (this.Height - textLabel.Height) / 2);
                 }
             }
             else if (CenterTextHorizontally)
             {
-                multiFontLabel1.Location = new Point((this.Width - multiFontLabel1.Width) / 2, this.Padding.Top);
+                textLabel.Location = new Point((this.Width - textLabel.Width) / 2, this.Padding.Top);
             }
             else
             {
-                multiFontLabel1.Location = new Point(this.Padding.Left, this.Padding.Top);
+                textLabel.Location = new Point(this.Padding.Left, this.Padding.Top);
             }
         }
 
-        void SideMenuItem_Click(object sender, EventArgs e)
+        void ToggleMenuButton_Click(object sender, EventArgs e)
         {
             // Each click flips the state, so clicking a selected button deselects it.
             IsSelected = !IsSelected;

@@ -15,13 +15,13 @@ namespace Rentalor.UI.Settings
         private IContainer components;
         private MultiFontLabel multiFontLabel7;
         private PictureBox pictureBox1;
-        private ListBox listBox1;
+        private ListBox processListBox;
         private MultiFontLabel multiFontLabel1;
         private MultiFontButton multiFontButton1;
         private MultiFontButton multiFontButton2;
         private MultiFontLabel multiFontLabel2;
         private MultiFontLabel progPropertiesLabel;
-        private MultiFontButton multiFontButton3;
+        private MultiFontButton refreshButton;
 
         public SelectProgramDialog()
         {
@@ -37,7 +37,7 @@ namespace Rentalor.UI.Settings
         private void PopulateProcessList()
         {
             // Clear first so a refresh replaces the entries instead of appending duplicates.
-            listBox1.Items.Clear();
+            processListBox.Items.Clear();
 
             Process[] processlist = Process.GetProcesses();
             foreach (Process p in processlist)
@@ -46,19 +46,19 @@ namespace Rentalor.UI.Settings
                 // IntPtr.Zero and are skipped.
                 if (p.MainWindowHandle != IntPtr.Zero)
                 {
-                    listBox1.Items.Add(new ProcessListItem(p));
+                    processListBox.Items.Add(new ProcessListItem(p));
                 }
             }
         }
 
-        private void listBox1_SelectedIndexChanged(object sender, EventArgs e)
+        private void processListBox_SelectedIndexChanged(object sender, EventArgs e)
         {
             // When nothing is selected, such as after a refresh clears the list, the label keeps
             // its previous text.
-            if (listBox1.SelectedItems.Count > 0)
+            if (processListBox.SelectedItems.Count > 0)
             {
                 StringBuilder sb = new StringBuilder();
-                ProcessListItem item = (ProcessListItem)listBox1.SelectedItem;
+                ProcessListItem item = (ProcessListItem)processListBox.SelectedItem;
 
                 sb.AppendLine(item.ToString());
                 sb.AppendLine(item.Process.MainWindowTitle);
@@ -67,7 +67,7 @@ namespace Rentalor.UI.Settings
             }
         }
 
-        private void multiFontButton3_Click(object sender, EventArgs e)
+        private void refreshButton_Click(object sender, EventArgs e)
         {
             this.PopulateProcessList();
         }
@@ -86,13 +86,13 @@ namespace Rentalor.UI.Settings
             ComponentResourceManager resources = new ComponentResourceManager(typeof(SelectProgramDialog));
             this.multiFontLabel7 = new MultiFontLabel();
             this.pictureBox1 = new PictureBox();
-            this.listBox1 = new ListBox();
+            this.processListBox = new ListBox();
             this.multiFontLabel1 = new MultiFontLabel();
             this.multiFontButton1 = new MultiFontButton();
             this.multiFontButton2 = new MultiFontButton();
             this.multiFontLabel2 = new MultiFontLabel();
             this.progPropertiesLabel = new MultiFontLabel();
-            this.multiFontButton3 = new MultiFontButton();
+            this.refreshButton = new MultiFontButton();
             ((ISupportInitialize)(this.pictureBox1)).BeginInit();
             this.SuspendLayout();
             // 
@@ -117,16 +117,16 @@ namespace Rentalor.UI.Settings
             this.pictureBox1.TabIndex = 18;
             this.pictureBox1.TabStop = false;
             // 
-            // listBox1
+            // processListBox
             // 
-            this.listBox1.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-            this.listBox1.FormattingEnabled = true;
-            this.listBox1.ItemHeight = 15;
-            this.listBox1.Location = new Point(11, 88);
-            this.listBox1.Name = "listBox1";
-            this.listBox1.Size = new Size(158, 184);
-            this.listBox1.TabIndex = 20;
-            this.listBox1.SelectedIndexChanged += new EventHandler(this.listBox1_SelectedIndexChanged);
+            this.processListBox.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+            this.processListBox.FormattingEnabled = true;
+            this.processListBox.ItemHeight = 15;
+            this.processListBox.Location = new Point(11, 88);
+            this.processListBox.Name = "processListBox";
+            this.processListBox.Size = new Size(158, 184);
+            this.processListBox.TabIndex = 20;
+            this.processListBox.SelectedIndexChanged += new EventHandler(this.processListBox_SelectedIndexChanged);
             // 
             // multiFontLabel1
             // 
@@ -187,17 +187,17 @@ namespace Rentalor.UI.Settings
             this.progPropertiesLabel.TabIndex = 25;
             this.progPropertiesLabel.Text = "select a program from the list on the left";
             // 
-            // multiFontButton3
+            // refreshButton
             // 
-            this.multiFontButton3.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-            this.multiFontButton3.AutoSize = true;
-            this.multiFontButton3.Location = new Point(11, 278);
-            this.multiFontButton3.Name = "multiFontButton3";
-            this.multiFontButton3.Size = new Size(69, 25);
-            this.multiFontButton3.TabIndex = 26;
-            this.multiFontButton3.Text = "Refresh";
-            this.multiFontButton3.UseVisualStyleBackColor = true;
-            this.multiFontButton3.Click += new EventHandler(this.multiFontButton3_Click);
+            this.refreshButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            this.refreshButton.AutoSize = true;
+            this.refreshButton.Location = new Point(11, 278);
+            this.refreshButton.Name = "refreshButton";
+            this.refreshButton.Size = new Size(69, 25);
+            this.refreshButton.TabIndex = 26;
+            this.refreshButton.Text = "Refresh";
+            this.refreshButton.UseVisualStyleBackColor = true;
+            this.refreshButton.Click += new EventHandler(this.refreshButton_Click);
             // 
             // SelectProgramDialog
             // 
@@ -206,13 +206,13 @@ namespace Rentalor.UI.Settings
             this.BackColor = Color.White;
             this.CancelButton = this.multiFontButton2;
             this.ClientSize = new Size(581, 315);
-            this.Controls.Add(this.multiFontButton3);
+            this.Controls.Add(this.refreshButton);
             this.Controls.Add(this.progPropertiesLabel);
             this.Controls.Add(this.multiFontLabel2);
             this.Controls.Add(this.multiFontButton2);
             this.Controls.Add(this.multiFontButton1);
             this.Controls.Add(this.multiFontLabel1);
-            this.Controls.Add(this.listBox1);
+            this.Controls.Add(this.processListBox);
             this.Controls.Add(this.multiFontLabel7);
             this.Controls.Add(this.pictureBox1);
             this.Font = new Font("Segoe UI", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
