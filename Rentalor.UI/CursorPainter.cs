@@ -148,8 +148,8 @@ namespace Rentalor.UI {
                             }));
                         }
 
-                        this.lastPosition.X = (int)mouseInfo.X;
-                        this.lastPosition.Y = (int)mouseInfo.Y;
+                        this.lastPosition.X = mouseInfo.X;
+                        this.lastPosition.Y = mouseInfo.Y;
                     }
                 }
             } catch (Exception e) {

@@ -120,9 +120,9 @@ namespace Rentalor.Utilities
                 // FileMode.Create overwrites an existing file; the Rentalor folder is created first
                 // when it is missing.
                 Directory.CreateDirectory(Path.GetDirectoryName(proxyConfigFilePath));
-                using (var tempProxyConfigFile = new FileStream(proxyConfigFilePath, FileMode.Create))
+                using (var proxyConfigFile = new FileStream(proxyConfigFilePath, FileMode.Create))
                 {
-                    serializer.Serialize(tempProxyConfigFile, this);
+                    serializer.Serialize(proxyConfigFile, this);
                 }
             }
             catch

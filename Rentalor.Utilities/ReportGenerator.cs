@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
-using Rentalor.Utilities;
 
 namespace Rentalor.Utilities
 {

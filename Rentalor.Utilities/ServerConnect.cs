@@ -62,8 +62,7 @@ namespace Rentalor.Utilities
         /// </summary>
         public static bool SubmitReport(string filePath, ReportType type)
         {
-            string baseApiURL = ServerUrl;
-            RestClient client = new RestClient(baseApiURL);
+            RestClient client = new RestClient(ServerUrl);
             RestRequest request = new RestRequest("api/v2/reports/upload", Method.POST);
             // The enum goes out as its name, "Bug" or "Feedback".
             request.AddParameter("reportType", type);
@@ -79,8 +78,7 @@ namespace Rentalor.Utilities
 
         public static UpdateInfo GetLatestUpdate(string updateChannelId = "default")
         {
-            string baseApiURL = ServerUrl;
-            RestClient client = new RestClient(baseApiURL);
+            RestClient client = new RestClient(ServerUrl);
             RestRequest request = new RestRequest("api/v2/updates/latest", Method.GET);
             request.AddParameter("channel", updateChannelId);
 
@@ -120,32 +118,27 @@ namespace Rentalor.Utilities
             if (string.IsNullOrEmpty(key) || string.IsNullOrEmpty(machineId))
                 throw new ArgumentNullException();
 
-            string baseApiURL = ServerUrl;
-            RestClient client = new RestClient(baseApiURL);
+            RestClient client = new RestClient(ServerUrl);
             RestRequest request = new RestRequest("api/v2/licenses/{key}/activations/{machineId}", Method.POST);
             request.AddUrlSegment("key", key);
             request.AddUrlSegment("machineId", machineId);
 
             // Transport errors are not thrown; callers must check ResponseStatus and StatusCode.
-            var response = client.Execute<T>(request);
-            return response;
+            return client.Execute<T>(request);
         }
 
         public static IRestResponse<T> GetActivationStatus<T>(string machineId) where T : new()
         {
-            string baseApiURL = ServerUrl;
-            RestClient client = new RestClient(baseApiURL);
+            RestClient client = new RestClient(ServerUrl);
             RestRequest request = new RestRequest("api/v2/trial/{machineId}/status", Method.GET);
             request.AddUrlSegment("machineId", machineId);
 
-            var response = client.Execute<T>(request);
-            return response;
+            return client.Execute<T>(request);
         }
 
         public static void Deactivate(string machineId)
         {
-            string baseApiURL = ServerUrl;
-            RestClient client = new RestClient(baseApiURL);
+            RestClient client = new RestClient(ServerUrl);
             RestRequest request = new RestRequest("api/v2/licenses/activations/{machineId}", Method.DELETE);
             request.AddUrlSegment("machineId", machineId);
             // The result is ignored, so a failed release is never reported.

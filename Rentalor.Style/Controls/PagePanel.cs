@@ -14,8 +14,6 @@ namespace Rentalor.Style.Controls
 
         private void PagePanel_Paint(object sender, PaintEventArgs e)
         {
-            Graphics g = e.Graphics;
-
             using (Pen p = new Pen(this.ForeColor))
             {
             }

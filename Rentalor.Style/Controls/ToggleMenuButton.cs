@@ -1,4 +1,3 @@
-using Rentalor.Style.Controls;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -20,8 +19,8 @@ namespace Rentalor.Style.Controls
             // This copies BackColor once, so later BackColor changes do not move the arrow colour
             // with them.
             this.ArrowBackColor = this.BackColor;
-            this.ArrowWidth = 0x0f;
-            this.ArrowHeight = 0x1E;
+            this.ArrowWidth = 15;
+            this.ArrowHeight = 30;
             this.CenterTextHorizontally = true;
             this.CenterTextVertically = true;
             this.IsBottomArrow = false;

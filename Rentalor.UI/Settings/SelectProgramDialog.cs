@@ -39,8 +39,7 @@ namespace Rentalor.UI.Settings
             // Clear first so a refresh replaces the entries instead of appending duplicates.
             processListBox.Items.Clear();
 
-            Process[] processlist = Process.GetProcesses();
-            foreach (Process p in processlist)
+            foreach (Process p in Process.GetProcesses())
             {
                 // Only processes with a main window handle are listed; those without one report
                 // IntPtr.Zero and are skipped.
